@@ -32,6 +32,16 @@ public class FortuneWheelHandler : MonoBehaviour
         angl = transform.localEulerAngles.z;
     }
 
+    // NGUI's press on the wheel: the drag turns it from startAngle, the release spins it.
+    void OnPress(bool pressed)
+    {
+        rotateProcess = pressed;
+        if (pressed)
+            startAngle = transform.localEulerAngles.z;
+        else
+            GUIFortuneHandler.WheelGo();
+    }
+
     [Obfuscation(Exclude = true)]
     void OnDrag(Vector2 delta)
 		{

@@ -92,6 +92,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
         }
 
         win_dic.Add(WheelWin.treasury, (int)(_v * _c));
+        m_WinMngr.Init(win_dic, m_ext_win);
 		}
 
 		void Awake () {
@@ -102,7 +103,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
 				wheelIsStarted = false;
 				IsActive = true;
 
-                WheelOfFortuneData d = new WheelOfFortuneData();
+                wheelOfFortuneData = new WheelOfFortuneData();
                 
 		}
 
@@ -133,6 +134,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
         WheelResult();
 
         EnableButton(false);
+        wheelHandler._BoxCollider.enabled = false;
 
         currentAngle = wheel.localEulerAngles.z;
 
@@ -194,6 +196,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
 
         void OnGoClick()
         {
+            WheelGo();
         }
 
 	private void SetValue(float val){

@@ -1,0 +1,5 @@
+public enum EExtraMarkType
+{
+    wild,
+    bonus
+}

@@ -1,0 +1,4 @@
+public enum ETimer
+{
+    wheel_of_fortune
+}

@@ -1,0 +1,4 @@
+public class Utils
+{
+    public static bool debug = false;
+}

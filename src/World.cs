@@ -1,0 +1,4 @@
+public class World
+{
+    public static Player player = new Player();
+}
