@@ -11,7 +11,6 @@ public class Lobby
     public GameObject root;
     public LobbyHudHandler hud;
     public WheelOfFortuneButton wheelButton;
-    public LightsPath lights;
 
     public static Lobby Build()
     {
@@ -42,15 +41,15 @@ public class Lobby
 
         Transform prefabs = Make<Transform>("Prefabs", ui);
         prefabs.gameObject.SetActive(false);
-        lobby.lights = Make<LightsPath>("Lights", ui);
-        lobby.lights.transform.localPosition = new Vector3(-60, 200);
-        lobby.lights.prelight = Make<Transform>("Light", prefabs).gameObject;
-        Make<UITexture>("Lamp", lobby.lights.prelight.transform);
-        lobby.lights.dis = 40;
-        lobby.lights.amount = 4;
-        lobby.lights.diraction = new Vector2(1, 0);
-        lobby.lights.mat1 = new Material { name = "lamp_on" };
-        lobby.lights.mat2 = new Material { name = "lamp_off" };
+        LightsPath lights = Make<LightsPath>("Lights", ui);
+        lights.transform.localPosition = new Vector3(-60, 200);
+        lights.prelight = Make<Transform>("Light", prefabs).gameObject;
+        Make<UITexture>("Lamp", lights.prelight.transform);
+        lights.dis = 40;
+        lights.amount = 4;
+        lights.diraction = new Vector2(1, 0);
+        lights.mat1 = new Material { name = "lamp_on" };
+        lights.mat2 = new Material { name = "lamp_off" };
 
         var windows = new List<WindowBase> { WheelWindow(prefabs) };
         for (var name = EGameWindow.wnd_win_wheel_fortune; name <= EGameWindow.wnd_mega_win; name++) {
