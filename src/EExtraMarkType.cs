@@ -1,5 +1,6 @@
 public enum EExtraMarkType
 {
     wild,
-    bonus
+    bonus,
+    scatter
 }

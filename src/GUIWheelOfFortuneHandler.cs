@@ -236,7 +236,9 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
 								case WheelWin.scatter:
 										param.Add ("anim", "scatter");
 										param.Add ("text", "+ " + val.ToString ());
-					
+
+										World.player.update_extra_scatter_count (val);
+
 										break;
 								case WheelWin.wild:
 										param.Add ("anim", "wild");

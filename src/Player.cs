@@ -13,6 +13,7 @@ public class Player
     int m_crystals;
     int m_extra_wild;
     int m_extra_bonus;
+    int m_extra_scatter;
     int m_wheel_purchase_bonus;
     int m_level = 1;
     DateTime m_start = DateTime.Now;
@@ -52,6 +53,13 @@ public class Player
         m_extra_bonus += v;
         if (onExtraMarksCountChanged != null)
             onExtraMarksCountChanged(EExtraMarkType.bonus, m_extra_bonus);
+    }
+
+    public void update_extra_scatter_count(int v)
+    {
+        m_extra_scatter += v;
+        if (onExtraMarksCountChanged != null)
+            onExtraMarksCountChanged(EExtraMarkType.scatter, m_extra_scatter);
     }
 
     public void set_wheel_purchase_bonus(int v)

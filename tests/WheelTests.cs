@@ -140,7 +140,7 @@ public class WheelTests : Scene
         Prize(wheel, WheelWin.magic_box, WheelWinExt.extra_pack, 10);
         Assert.Equal("+10", WinText());
 
-        Assert.Equal(new[] { "crystals 10", "wild 30", "bonus 30", "bonus 40", "wild 40" }, counts);
+        Assert.Equal(new[] { "scatter 30", "crystals 10", "wild 30", "bonus 30", "bonus 40", "wild 40" }, counts);
         Assert.Equal(0, World.player.get_monets());
     }
 
