@@ -176,10 +176,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
 
     private void WheelResult()
     {
-        Dictionary<string, object> rd = new Dictionary<string, object>();
-        int sc_num = (int)GetWinByChance (UnityEngine.Random.Range (0, 100));
-        rd.Add("key", sc_num);
-				rez = (WheelWin)sc_num;
+				rez = GetWinByChance (UnityEngine.Random.Range (0, 100));
     }
 
         void OnGetWheelResult(object sender, System.EventArgs e)
