@@ -144,8 +144,8 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
 
         arrowCollider.enabled = true;
 
-        TweenValue tval = TweenValue.Begin(wheel.gameObject, 3f, need_ang);
-        tval.duration = 3;
+        TweenValue tval = TweenValue.Begin(wheel.gameObject, maxTime, need_ang);
+        tval.duration = maxTime;
         tval.from = currentAngle;
         tval.method = UITweener.Method.EaseOut;
         tval.target = transform;
