@@ -78,20 +78,20 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour {
             }
             win_dic.Add(WheelWin.magic_box, _win);
 
-        float _v = World.player.get_bonus_coins();
+        float _bonus_coins = World.player.get_bonus_coins();
         // Coin prize is half, equal or double the bonus coins, each at one third chance; with 400
         // bonus coins it is 200, 400 or 800.
-        int _rv = UnityEngine.Random.Range(0, 3);
-        float _c = 1.0f;
-        if (_rv == 0)
-            _c = 0.5f;
+        int _roll = UnityEngine.Random.Range(0, 3);
+        float _factor = 1.0f;
+        if (_roll == 0)
+            _factor = 0.5f;
 
-        if (_rv == 2)
+        if (_roll == 2)
         {
-            _c = 2;
+            _factor = 2;
         }
 
-        win_dic.Add(WheelWin.treasury, (int)(_v * _c));
+        win_dic.Add(WheelWin.treasury, (int)(_bonus_coins * _factor));
         m_WinMngr.Init(win_dic, m_ext_win);
 		}
 
