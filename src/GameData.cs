@@ -72,8 +72,8 @@ using UnityEngine;
         public static float next_bet(float bet, int level)
         {
             // At level 2, a bet of 10 gives num 5, index 2, and the next bet is 2 * 10 = 20.
-            float num = Mathf.RoundToInt(bet / min_bet (level)) ;
-            int index = System.Array.IndexOf(m_bet_steps, (int)num);
+            int num = Mathf.RoundToInt(bet / min_bet (level)) ;
+            int index = System.Array.IndexOf(m_bet_steps, num);
             if (index == 6 || bet >= max_bet(level))
             {
                 index = 0;
@@ -86,7 +86,6 @@ using UnityEngine;
         }
 
         public static int museum_bonus() {
-            int result = 500 ;
-            return result;
+            return 500;
         }
     }
