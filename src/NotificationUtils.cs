@@ -26,21 +26,19 @@ public class NotificationUtils : MonoBehaviour {
 		public static void StartNotification()
 		{
             // Runs once per session, so a repeat call cannot schedule a second reminder.
-            if (notificationAdded == true)
+            if (notificationAdded)
                 return;
 
             notificationAdded = true;
 
-				Player player = World.player;
-
-			string _bonusKey = Localization.instance.Get("text_notification_bonus");
+			string _bonusText = Localization.instance.Get("text_notification_bonus");
 			// The text shows twice the stored rewarded prize, or 4000 when no prize is stored.
-			_bonusKey = _bonusKey.Replace("&value", string.Format("{0:0}", PlayerPrefs.GetInt("rewarded_prize", 2000) * 2));
+			_bonusText = _bonusText.Replace("&value", string.Format("{0:0}", PlayerPrefs.GetInt("rewarded_prize", 2000) * 2));
 				// The delay counts down to the next bonus time; a past time gives a negative
 				// delay.
-				AddNotification((long)player.get_next_bonus_time().Subtract(DateTime.Now).TotalSeconds, 
+				AddNotification((long)World.player.get_next_bonus_time().Subtract(DateTime.Now).TotalSeconds, 
 						GameConfData.Instance.m_AppName, 
-						_bonusKey,
+						_bonusText,
 					new Color32(183, 28, 28, 255), 
 						true, true, true, "app_icon");
 		}
