@@ -13,7 +13,7 @@ public class LightsPath : MonoBehaviour {
         // Places the lights in a row from this object, spaced dis apart along diraction, and
         // alternates the two materials so neighbours differ.
         for (int i = 0; i < amount; i++) {
-            lastLight = Instantiate(prelight) as GameObject;
+            lastLight = Instantiate(prelight);
             // Parented to this object's parent, so the offsets share its local space.
             lastLight.transform.parent = transform.parent;
             lastLight.transform.localScale = Vector3.one;
